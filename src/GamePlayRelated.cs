@@ -99,7 +99,7 @@ public class GamePlayRelated : MonoBehaviour
 
     public void PauseGame()
     {
-        if(US.gm.carPlayingState == GameManager.CarPlayingState.needToRestart ||
+        if(US.gm.carPlayingState == GameManager.CarPlayingState.normalPlaying ||
            US.gm.carPlayingState == GameManager.CarPlayingState.collidedOnce)
         {
            pausedPanel.gameObject.SetActive(true);
@@ -341,7 +341,7 @@ public class GamePlayRelated : MonoBehaviour
         }
         if(fillAmountOfFuel < 0)
         {
-            if(US.gm.carPlayingState == GameManager.CarPlayingState.needToRestart ||
+            if(US.gm.carPlayingState == GameManager.CarPlayingState.normalPlaying ||
                 US.gm.carPlayingState == GameManager.CarPlayingState.collidedOnce)
             {
                 US.gm.NotificationPanelActivate("You Ran Out Of Fuel, Sorry.");
@@ -384,7 +384,7 @@ public class GamePlayRelated : MonoBehaviour
 
     private void ActivateRepairCarUI()
     {
-        if(US.gm.carPlayingState == GameManager.CarPlayingState.needToRestart || 
+        if(US.gm.carPlayingState == GameManager.CarPlayingState.normalPlaying || 
             US.gm.carPlayingState == GameManager.CarPlayingState.collidedOnce)
         {
             repairCarUI.trueRepairCarFalseGetFuel = true;
@@ -394,7 +394,7 @@ public class GamePlayRelated : MonoBehaviour
 
     private void InformToGetFuel()
     {
-        if (US.gm.carPlayingState == GameManager.CarPlayingState.needToRestart ||
+        if (US.gm.carPlayingState == GameManager.CarPlayingState.normalPlaying ||
             US.gm.carPlayingState == GameManager.CarPlayingState.collidedOnce)
         {
             repairCarUI.trueRepairCarFalseGetFuel = false;
