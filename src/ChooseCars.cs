@@ -90,6 +90,12 @@ public class ChooseCars : MonoBehaviour
         }
     }
 
+    // The car icon and the wheel icon buttons call this, so the arrows and colours step cars or wheels.
+    public void SetCarOrWheelIcon(int _0_Car_1_Wheel)
+    {
+        US.gm.carOrWheelIconToggle = (GameManager.CarOrWheelIconToggle)_0_Car_1_Wheel;
+    }
+
     public void SetSpecificColors(int _colorIndex)
     {
         if (US.gm.carOrWheelIconToggle == GameManager.CarOrWheelIconToggle.carSelected)
@@ -119,12 +125,12 @@ public class ChooseCars : MonoBehaviour
     {
         foreach (var item in carsWheels)
         {
-            item.color = carColorsOptions[_colorIndex];
+            item.color = wheelsColorsOptions[_colorIndex];
         }
 
         foreach (var item in gamePlayCarWheels)
         {
-            item.color = carColorsOptions[_colorIndex];
+            item.color = wheelsColorsOptions[_colorIndex];
         }
     }
 

@@ -21,7 +21,7 @@ public class GetRevived : MonoBehaviour
     private void OnEnable()
     {
         US.SetTextToEachTextOfTextArray(motivatingText,
-            motivatingStrings[Random.Range(0,motivatingStrings.Length-1)]);
+            motivatingStrings[Random.Range(0,motivatingStrings.Length)]);
         messageText.text = message;
     }
     public void GetRevived_Ok()

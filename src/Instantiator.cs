@@ -160,14 +160,14 @@ public class Instantiator : MonoBehaviour
                 {
                     randomOne = ChooseOneRandomFromTheArray(US.gm.fuelPacks);
                 }
+            }
 
 
-                Vector3 _thePosition = FindPositionOfInstantiation();
-                if (_thePosition != Vector3.zero)
-                {
-                    randomOne.transform.position = _thePosition;
-                    randomOne.SetActive(true);
-                }
+            Vector3 _thePosition = FindPositionOfInstantiation();
+            if (_thePosition != Vector3.zero && randomOne != null) // a background instantiator picks nothing above 70
+            {
+                randomOne.transform.position = _thePosition;
+                randomOne.SetActive(true);
             }
 
 

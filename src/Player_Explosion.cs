@@ -21,9 +21,9 @@ public class Player_Explosion : MonoBehaviour
             Rigidbody rb = hit.GetComponent<Rigidbody>();    // get Rigidbody 
             if (rb != null)     // if there is a rigidbody on it
             {
-                if(rb.gameObject.tag == "Player")   // If there is Player tag on it
+                if(rb.gameObject.tag == "Player")   // If there is Player tag on it, skip it
                 {
-                    return;
+                    continue;
                 }
                 // An upwards modifier of 1 adds lift to the push.
                 rb.AddExplosionForce(power, explosionPos, radius, 1);   // add radial force to the rigidbody

@@ -231,6 +231,7 @@ public class UniversalScript : MonoBehaviour
     public void ShareAndChallenge()
     {
         body = "Hi, I Bet You, You Can't Beat My High Score " + svg.highScore.ToString() + " In This Game. Let's Play This Awesome Game. https://play.google.com/store/apps/details?id=com.obbelor.galaxydrawrun";
+        ShareTheGame();
     }
 
     public void SaveLoadData()
