@@ -36,7 +36,7 @@ public class StartUpPanel : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-
+        US.QuitGameAfterBackPressedTwice(); // back twice on the main menu quits
     }
     #region Methods As Arranged In Start Up
 
