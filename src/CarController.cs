@@ -120,8 +120,11 @@ public class CarController : MonoBehaviour
         while (true)
         {
             yield return new WaitForSeconds(checkIfCarHasStuckEvery);
-            // Only a car that should be driving counts; paused, resumed or menu time doesn't.
+            // Only a car that should be driving counts: not paused, resumed or menu time, and not
+            // a car already stuck, out of fuel or broken twice.
             if (US.gm.gamePlayingState == GameManager.GamePlayingState.gamePlaying &&
+                (US.gm.carPlayingState == GameManager.CarPlayingState.normalPlaying ||
+                 US.gm.carPlayingState == GameManager.CarPlayingState.collidedOnce) &&
                 transform.position.x - lastX < leastAdvanceToNotBeStuck)
             {
                 US.gm.gamePlayRelated.CarStucked();
