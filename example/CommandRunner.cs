@@ -11,7 +11,8 @@ namespace Example
 {
     /// <summary>
     /// Takes a player's input as typed commands (shared/jobs.md), runs the frames, and prints what
-    /// changed on screen: +Name (turned on), -Name (turned off), Name: text (a text changed).
+    /// changed on screen: +Name (turned on), -Name (turned off), Name: text (a text changed), and
+    /// Name: sprite S, colour C (an image changed).
     /// </summary>
     public sealed class CommandRunner
     {
@@ -44,7 +45,7 @@ namespace Example
             {
                 return;
             }
-            List<(GameObject, bool, string)> before = Snapshot();
+            List<(GameObject, bool, string, string)> before = Snapshot();
             try
             {
                 Run(words, line);
@@ -59,10 +60,10 @@ namespace Example
                 output.WriteLine($"error: cannot read '{line}'");
                 return;
             }
-            List<(GameObject, bool, string)> after = Snapshot();
+            List<(GameObject, bool, string, string)> after = Snapshot();
             for (int i = 0; i < after.Count; i++)
             {
-                (GameObject gameObject, bool active, string text) = after[i];
+                (GameObject gameObject, bool active, string text, string image) = after[i];
                 if (active != before[i].Item2)
                 {
                     output.WriteLine((active ? "+" : "-") + gameObject.name);
@@ -70,6 +71,10 @@ namespace Example
                 if (text != before[i].Item3)
                 {
                     output.WriteLine($"{gameObject.name}: {text}");
+                }
+                if (image != before[i].Item4)
+                {
+                    output.WriteLine($"{gameObject.name}: {image}");
                 }
             }
         }
@@ -163,8 +168,10 @@ namespace Example
             }
         }
 
-        List<(GameObject, bool, string)> Snapshot() =>
-            All().Select(o => (o, o.activeSelf, o.GetComponent<Text>()?.text)).ToList();
+        List<(GameObject, bool, string, string)> Snapshot() =>
+            All().Select(o => (o, o.activeSelf, o.GetComponent<Text>()?.text, Look(o.GetComponent<Image>()))).ToList();
+
+        static string Look(Image image) => image == null ? null : $"sprite {image.sprite?.name}, colour {image.color}";
 
         sealed class CommandError : Exception
         {

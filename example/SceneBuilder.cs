@@ -53,7 +53,7 @@ namespace Example
             {
                 GameObject recycler = Make(each.normalPlanetBackgroundPlanet ? "Resseter" : "BgResseter", moving.transform, -14);
                 // Tall, and wide enough to take back everything the car has passed, however far a move jumps.
-                recycler.AddComponent<Collider2D>().size = new Vector2(18, 40);
+                recycler.AddComponent<Collider2D>().size = new Vector2(16, 40);
                 var resseter = recycler.AddComponent<Resseter>();
                 resseter.US = us;
                 resseter.instantiator = each.transform;

@@ -65,8 +65,9 @@ public class CarController : MonoBehaviour
             if (US.gm.carPlayingState == GameManager.CarPlayingState.normalPlaying)
             {
                 US.gm.ChangeCarPlayingState(1);
-                ObstacleHit(other);
+                US.gm.gamePlayRelated.ActivateObsBreakingParticle(other.gameObject);
                 US.sm.ObstacleExplodingSound();
+                ShakeCameraAndVibrate();
                 US.gm.gamePlayRelated.ToggleDangerReddish(true);
                 US.gm.gamePlayRelated.carsSmokes[US.gm.carSelectedIndex].SetActive(true);
                 US.gm.gamePlayRelated.InFormRepairCar();
@@ -75,8 +76,9 @@ public class CarController : MonoBehaviour
             else if (US.gm.carPlayingState == GameManager.CarPlayingState.collidedOnce)
             {
                 US.gm.ChangeCarPlayingState(2);
-                ObstacleHit(other);
+                US.gm.gamePlayRelated.ActivateObsBreakingParticle(other.gameObject);
                 US.sm.CarAndObstacleExplodingSound();
+                ShakeCameraAndVibrate();
                 US.gm.gamePlayRelated.GetRevived();
             }
         }
@@ -105,9 +107,8 @@ public class CarController : MonoBehaviour
         }
     }
 
-    private void ObstacleHit(Collider2D _obstacle)
+    private void ShakeCameraAndVibrate()
     {
-        US.gm.gamePlayRelated.ActivateObsBreakingParticle(_obstacle.gameObject);
         US.gm.ShakeCamera();
         US.sm.Vibrate();
     }

@@ -30,6 +30,10 @@ public class Instantiator : MonoBehaviour
 
     public GameObject ChooseOneRandomFromTheArray(GameObject[] _arrayOfGameObjects)
     {
+        if (System.Array.TrueForAll(_arrayOfGameObjects, _one => _one.activeInHierarchy)) // all of them are out, so none is chosen this time instead of searching forever
+        {
+            return null;
+        }
 
         int _randomIndex = Random.Range(0, _arrayOfGameObjects.Length);
         while (_arrayOfGameObjects[_randomIndex].activeInHierarchy == true)

@@ -84,6 +84,17 @@ public class PlayTests : GameTest
     }
 
     [Fact]
+    public void Job09_AFullPoolIsSkippedInsteadOfSearchedForever()
+    {
+        foreach (GameObject o in GM.planetsAndRocks.Concat(GM.planetsAndRocksInBg))
+        {
+            o.SetActive(true);
+        }
+        var waited = System.Threading.Tasks.Task.Run(() => Run("wait 3"));
+        Assert.True(waited.Wait(20000));
+    }
+
+    [Fact]
     public void Job10_CameraBackgroundAndResetPointFollowTheCar()
     {
         StartPlaying();
