@@ -76,7 +76,6 @@ namespace UnityEngine
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public bool CompareTag(string value) => gameObject.CompareTag(value);
     }
 
     /// <summary>Position is the parent's position plus localPosition; no parent rotation or scale.</summary>
@@ -162,16 +161,12 @@ namespace UnityEngine
 
         public void StopCoroutine(string methodName) => Engine.StopRoutines(this, methodName);
 
-        public void StopAllCoroutines() => Engine.StopRoutines(this, null);
-
         public void Invoke(string methodName, float time) => Engine.Schedule(this, methodName, time, 0);
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Engine.Schedule(this, methodName, time, repeatRate);
 
         public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-
-        public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
 
         public bool IsInvoking(string methodName) => Engine.invokes.Any(i => i.owner == this && i.method == methodName);
     }

@@ -9,8 +9,7 @@ namespace UnityEngine.Purchasing
     public enum ProductType
     {
         Consumable,
-        NonConsumable,
-        Subscription
+        NonConsumable
     }
 
     public enum PurchaseProcessingResult
@@ -113,8 +112,11 @@ namespace UnityEngine.Purchasing
 
     public static class UnityPurchasing
     {
-        public static void Initialize(IStoreListener listener, ConfigurationBuilder builder) =>
-            listener.OnInitialized(new StoreController(listener, builder.products), new StoreController(listener, builder.products));
+        public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
+        {
+            var store = new StoreController(listener, builder.products);
+            listener.OnInitialized(store, store);
+        }
     }
 
     sealed class StoreController : IStoreController, IExtensionProvider
