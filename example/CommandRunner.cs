@@ -60,6 +60,10 @@ namespace Example
                 output.WriteLine($"error: cannot read '{line}'");
                 return;
             }
+            catch (Exception e)
+            {
+                output.WriteLine($"exception: {e.GetType().Name}: {e.Message}");
+            }
             List<(GameObject, bool, string, string)> after = Snapshot();
             for (int i = 0; i < after.Count; i++)
             {

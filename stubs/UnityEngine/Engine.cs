@@ -198,7 +198,7 @@ namespace UnityEngine
         }
 
         /// <summary>The live behaviours (active, enabled and told so), in hierarchy order.</summary>
-        static List<Behaviour> Live()
+        internal static List<Behaviour> Live()
         {
             var list = new List<Behaviour>();
             foreach (GameObject root in objects.Where(o => o.transform.parent == null).ToList())

@@ -2,7 +2,6 @@
 // (position ± size × |scale| / 2), overlap queries, Rigidbody's explosion force and the wheel
 // joints' motors. Nothing moves by itself: no forces, gravity or motion.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -67,11 +66,8 @@ namespace UnityEngine
         public static Collider2D[] OverlapCapsuleAll(Vector2 point, Vector2 size, CapsuleDirection2D direction, float angle)
         {
             var box = (new Vector2(point.x - size.x / 2, point.y - size.y / 2), new Vector2(point.x + size.x / 2, point.y + size.y / 2));
-            return Active<Collider2D>().Where(c => Collider2D.Meets(box, c.Box())).ToArray();
+            return Engine.Live().OfType<Collider2D>().Where(c => Collider2D.Meets(box, c.Box())).ToArray();
         }
-
-        internal static IEnumerable<T> Active<T>() where T : Behaviour =>
-            Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).Where(c => c.enabled);
     }
 
     public class Collider : Behaviour
@@ -97,7 +93,7 @@ namespace UnityEngine
     {
         /// <summary>The active 3D colliders whose boxes meet the sphere.</summary>
         public static Collider[] OverlapSphere(Vector3 position, float radius) =>
-            Physics2D.Active<Collider>().Where(c =>
+            Engine.Live().OfType<Collider>().Where(c =>
             {
                 var (min, max) = c.Box();
                 var closest = new Vector3(Math.Clamp(position.x, min.x, max.x), Math.Clamp(position.y, min.y, max.y),
