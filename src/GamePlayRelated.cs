@@ -472,6 +472,7 @@ public class GamePlayRelated : MonoBehaviour
     }
     private void _DoubleCoins()
     {
+        US.svg.coinsLeft -= resatarAndHomeOfGameOverPanel.activeSelf ? currentCoinNum : 2 * currentCoinNum; // the count-up's save has added the coins, or adds them doubled when it ends
         currentCoinNum += currentCoinNum;
         US.sm.FuelFullSound();
         finalCoinsText.text = currentCoinNum.ToString();

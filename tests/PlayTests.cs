@@ -348,7 +348,7 @@ public class PlayTests : GameTest
         Assert.Contains("NotificationText: Congrats! Coin Doubled.", doubled);
         Assert.Contains("-DoubleCoinsBox", doubled);
         Assert.Contains($"\"coinsLeft\":{US.svg.coinsLeft}", SaveFile);
-        Assert.Equal(2 + 4, US.svg.coinsLeft);
+        Assert.Equal(4, US.svg.coinsLeft);
     }
 
     [Fact]
