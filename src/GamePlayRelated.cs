@@ -99,8 +99,9 @@ public class GamePlayRelated : MonoBehaviour
 
     public void PauseGame()
     {
-        if(US.gm.carPlayingState == GameManager.CarPlayingState.normalPlaying ||
-           US.gm.carPlayingState == GameManager.CarPlayingState.collidedOnce)
+        if(US.gm.gamePlayingState == GameManager.GamePlayingState.gamePlaying && // not again while paused or counting down, which would store the stopped speeds
+           (US.gm.carPlayingState == GameManager.CarPlayingState.normalPlaying ||
+           US.gm.carPlayingState == GameManager.CarPlayingState.collidedOnce))
         {
            pausedPanel.gameObject.SetActive(true);
            StopAllThingsForAnyPurpose();
@@ -708,7 +709,7 @@ public class GamePlayRelated : MonoBehaviour
 
             while (tempInt < currentScore)
             {
-                tempInt += rate;
+                tempInt = Math.Min(tempInt + rate, currentScore); // the last step stops at the score
                 finalScoreText.text = tempInt.ToString();
                 yield return new WaitForEndOfFrame();
             }

@@ -266,10 +266,11 @@ public class PlayTests : GameTest
         Assert.Equal(0, Get<CarController>("Car1").speed);
         Assert.Equal(0.6f, Get<AudioSource>("BgAudio").pitch);
         string score = Get<Text>("ScoreText").text;
-        Assert.DoesNotContain("ScoreText", Run("wait 1"));
+        Assert.DoesNotContain("ScoreText", Run("wait 1", "back"));
 
         Assert.Contains("+ThreeTwoOneGo", Run("GamePlayRelated.ResumePausedGame"));
-        Run("wait 5");
+        Assert.DoesNotContain("+PausedPanel", Run("wait 1", "back"));
+        Run("wait 4");
         Assert.Equal(GameManager.GamePlayingState.gamePlaying, GM.gamePlayingState);
         Assert.Equal(500, Get<CarController>("Car1").speed);
         Assert.Contains("ScoreText: ", Run("wait 1.5"));
@@ -308,7 +309,7 @@ public class PlayTests : GameTest
         Meet("Coin1");
         Meet("Rock1");
         Meet("Rock2");
-        int score = Play.currentScore;
+        int score = Play.currentScore = 160;
         Run("wait 1", "GetRevived.GetRevived_No");
         string over = Run("wait 4");
         Assert.Contains("+GameOver", over);
