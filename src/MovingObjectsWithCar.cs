@@ -27,7 +27,7 @@ public class MovingObjectsWithCar : MonoBehaviour
 
             US.gm.resetCarPosHere.transform.localPosition = new Vector3(player.transform.localPosition.x , US.gm.resetCarPosHere.transform.localPosition.y , 0);
             camera.transform.position = new Vector3(zoomingX, camera.transform.position.y, camera.transform.position.z);
-            background.transform.position = new Vector3(zoomingX, background.transform.position.z, background.transform.position.z);
+            background.transform.position = new Vector3(zoomingX, background.transform.position.y, background.transform.position.z);
         }
     }
     #endregion

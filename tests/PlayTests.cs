@@ -97,10 +97,11 @@ public class PlayTests : GameTest
     [Fact]
     public void Job10_CameraBackgroundAndResetPointFollowTheCar()
     {
+        Run("move Background 0 1");
         StartPlaying();
         Run("move Car1 3 0");
         Assert.Equal(new Vector3(7.5f, 0, -10), game.Find("Main Camera").transform.position);
-        Assert.Equal(7.5f, game.Find("Background").transform.position.x);
+        Assert.Equal(new Vector3(7.5f, 1, 0), game.Find("Background").transform.position);
         Assert.Equal(7.5f, game.Find("ResetCarPosHere").transform.localPosition.x);
     }
 
@@ -133,9 +134,10 @@ public class PlayTests : GameTest
     [Fact]
     public void Job13_FirstRockBreaksAndOffersRepairSecondOffersRevive()
     {
+        US.svg.vibrationSliderValue = 33.3f;
         StartPlaying();
         string first = Meet("Rock1");
-        foreach (string shown in new[] { "+ObstacleBreakingParticle2", "sound: play ObstacleExploding", "vibrate: 40 ms", "+DangerReddish", "+Car1Smoke", "-Rock1" })
+        foreach (string shown in new[] { "+ObstacleBreakingParticle2", "sound: play ObstacleExploding", "vibrate: 66 ms", "+DangerReddish", "+Car1Smoke", "-Rock1" })
         {
             Assert.Contains(shown, first);
         }
