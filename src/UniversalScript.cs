@@ -64,13 +64,13 @@ public class UniversalScript : MonoBehaviour
 
 
 
-    public void ActivateGameObjectsOneByOneAndLoopsThroughTheArray(GameObject[] _arrayOfGameObjects, bool _truePreviouFalseNext, int _toTrackThisArray)
+    public void ActivateGameObjectsOneByOneAndLoopsThroughTheArray(GameObject[] _arrayOfGameObjects, bool _truePreviouFalseNext, ref int _toTrackThisArray)
     {
         if (_truePreviouFalseNext)
         {
-            if (_toTrackThisArray > 0)
+            if (_toTrackThisArray < _arrayOfGameObjects.Length)
             {
-                _toTrackThisArray--;
+                _toTrackThisArray = (_toTrackThisArray + _arrayOfGameObjects.Length - 1) % _arrayOfGameObjects.Length; // from the first it loops to the last
                 DeactivateAllAndActivateOnlyOneOfTheArray(_arrayOfGameObjects, _toTrackThisArray);
             }
         }
@@ -80,7 +80,7 @@ public class UniversalScript : MonoBehaviour
         {
             if (_toTrackThisArray < _arrayOfGameObjects.Length)
             {
-                _toTrackThisArray++;
+                _toTrackThisArray = (_toTrackThisArray + 1) % _arrayOfGameObjects.Length; // from the last it loops to the first
                 DeactivateAllAndActivateOnlyOneOfTheArray(_arrayOfGameObjects, _toTrackThisArray);
             }
 
@@ -92,6 +92,10 @@ public class UniversalScript : MonoBehaviour
 
     public void ActivateOneRandomGameObjectOfAnArray(GameObject[] _arrayOfGameObjects)
     {
+        if (System.Array.TrueForAll(_arrayOfGameObjects, _one => _one.activeInHierarchy)) // all of them are active, so there is none to activate instead of searching forever
+        {
+            return;
+        }
         int _randomValue = Random.Range(0, _arrayOfGameObjects.Length);
         while (_arrayOfGameObjects[_randomValue].activeInHierarchy == true)
         {
@@ -103,9 +107,9 @@ public class UniversalScript : MonoBehaviour
 
 
 
-    public void InvertTheBoolAfterSpecifiedTime(bool _theBoolToBeInverted, float _timeToWait)
+    public void InvertTheBoolAfterSpecifiedTime(bool _theBoolToBeInverted, float _timeToWait, System.Action<bool> _setTheBool)
     {
-        StartCoroutine(InvertTheBoolCoroutine(_theBoolToBeInverted, _timeToWait));
+        StartCoroutine(InvertTheBoolCoroutine(_theBoolToBeInverted, _timeToWait, _setTheBool));
     }
 
 
@@ -360,10 +364,11 @@ public class UniversalScript : MonoBehaviour
 
 
 
-    private IEnumerator InvertTheBoolCoroutine(bool _theBoolToBeInverted, float _timeToWait)
+    private IEnumerator InvertTheBoolCoroutine(bool _theBoolToBeInverted, float _timeToWait, System.Action<bool> _setTheBool)
     {
         yield return new WaitForSeconds(_timeToWait);
         _theBoolToBeInverted = !_theBoolToBeInverted; // toggling the bool into its negetive bool instantly using Not(!)  
+        _setTheBool(_theBoolToBeInverted); // a bool comes in as a copy, so the caller's flag is set through this
         yield return null;
     }
 

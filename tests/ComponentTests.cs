@@ -188,10 +188,17 @@ public class ComponentTests : GameTest
         Assert.Equal(new[] { false, false, true, false }, Active());
         US.DeactivateAllAndActivateOnlyOneOfTheArray(boxes, 4);
         Assert.Equal(new[] { false, false, true, false }, Active());
-        US.ActivateGameObjectsOneByOneAndLoopsThroughTheArray(boxes, false, 2);
+        int tracked = 3;
+        US.ActivateGameObjectsOneByOneAndLoopsThroughTheArray(boxes, false, ref tracked);
+        Assert.Equal(new[] { true, false, false, false }, Active());
+        Assert.Equal(0, tracked);
+        US.ActivateGameObjectsOneByOneAndLoopsThroughTheArray(boxes, true, ref tracked);
         Assert.Equal(new[] { false, false, false, true }, Active());
+        Assert.Equal(3, tracked);
         US.ActivateOneRandomGameObjectOfAnArray(boxes);
         Assert.Equal(2, Active().Count(a => a));
+        GameObject[] allShown = { Add("Shown1", 0), Add("Shown2", 0) };
+        Assert.True(System.Threading.Tasks.Task.Run(() => US.ActivateOneRandomGameObjectOfAnArray(allShown)).Wait(5000));
         US.DeactivateOneGameObjectActivateAnotherGameObject(boxes[3], boxes[0]);
         Assert.True(boxes[0].activeSelf && !boxes[3].activeSelf);
         US.DeactivateAllGameObjectsOfOneArrayAndActivateAllOfOtherArray(boxes.Take(2).ToArray(), boxes.Skip(2).ToArray());
@@ -206,11 +213,12 @@ public class ComponentTests : GameTest
         US.SetTextToEachTextOfTextArray(texts, "9");
         Assert.All(texts, t => Assert.Equal("9", t.text));
 
-        bool pressed = false;
+        bool pressed = false, flag = true;
         US.StartCoroutine(US.ButtonFunctionAfterButtonAnim(() => pressed = true, null, 0.3f));
+        US.InvertTheBoolAfterSpecifiedTime(flag, 0.3f, inverted => flag = inverted);
         Run("wait 0.28");
-        Assert.False(pressed);
+        Assert.True(!pressed && flag);
         Run("wait 0.04");
-        Assert.True(pressed);
+        Assert.True(pressed && !flag);
     }
 }
