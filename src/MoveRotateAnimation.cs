@@ -92,21 +92,21 @@ public class MoveRotateAnimation : MonoBehaviour
         {
             if (condition == 1 || condition == 2)   // These conditions are used for rotating game object in x direction, like an upwards downwards head movement
             {
-                from_Angle = transform.rotation.x;
-                targetAngQuaternion = Quaternion.Euler(target_Angle, transform.rotation.y, transform.rotation.z);
-                fromAngQuaternion = Quaternion.Euler(from_Angle, transform.rotation.y, transform.rotation.z);
+                from_Angle = transform.rotation.eulerAngles.x;
+                targetAngQuaternion = Quaternion.Euler(target_Angle, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z);
+                fromAngQuaternion = Quaternion.Euler(from_Angle, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z);
             }
             else if (condition == 3 || condition == 4)  // These conditions are used for rotating the game object in y direction, like a left side right side head movement
             {
-                from_Angle = transform.rotation.y;
-                targetAngQuaternion = Quaternion.Euler(transform.rotation.x, target_Angle, transform.rotation.z);
-                fromAngQuaternion = Quaternion.Euler(transform.rotation.x, from_Angle, transform.rotation.z);
+                from_Angle = transform.rotation.eulerAngles.y;
+                targetAngQuaternion = Quaternion.Euler(transform.rotation.eulerAngles.x, target_Angle, transform.rotation.eulerAngles.z);
+                fromAngQuaternion = Quaternion.Euler(transform.rotation.eulerAngles.x, from_Angle, transform.rotation.eulerAngles.z);
             }
             else if (condition == 5 || condition == 6)  // These conditions are used for rotating the game object in z direction, like an axis rotating movement.
             {
-                from_Angle = transform.rotation.z;
-                targetAngQuaternion = Quaternion.Euler(transform.rotation.x, transform.rotation.y, target_Angle);
-                fromAngQuaternion = Quaternion.Euler(transform.rotation.x, transform.rotation.y, from_Angle);
+                from_Angle = transform.rotation.eulerAngles.z;
+                targetAngQuaternion = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, target_Angle);
+                fromAngQuaternion = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, from_Angle);
             }
         }
     }

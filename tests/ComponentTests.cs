@@ -73,13 +73,23 @@ public class ComponentTests : GameTest
         turner.target_Angle = 90;
         turner.angToInvertDeirectionMax = 80;
         turner.angToInvertDeirectionMin = 10;
+        MoveRotateAnimation[] tilted = new[] { 1, 3, 5 }.Select(condition =>
+        {
+            var one = Add("Tilted", 0).AddComponent<MoveRotateAnimation>();
+            one.transform.rotation = Quaternion.Euler(30, 30, 30);
+            (one.moveOrRotateCondition, one.condition, one.rotationSpeed, one.target_Angle) = (2, condition, 3, 60);
+            (one.angToInvertDeirectionMax, one.angToInvertDeirectionMin) = (55, 35);
+            return one;
+        }).ToArray();
         var xs = new List<float>();
         var angles = new List<float>();
+        var poses = new List<float[][]>();
         for (int frame = 0; frame < 400; frame++)
         {
             Host.RunFrame();
             xs.Add(mover.transform.position.x);
             angles.Add(turner.transform.rotation.eulerAngles.z);
+            poses.Add(tilted.Select(t => t.transform.rotation.eulerAngles).Select(e => new[] { e.x, e.y, e.z }).ToArray());
         }
         int turn = xs.IndexOf(xs.Max());
         Assert.InRange(xs.Max(), 9, 10);
@@ -88,6 +98,14 @@ public class ComponentTests : GameTest
         int turnBack = angles.IndexOf(angles.Max());
         Assert.InRange(angles.Max(), 80, 90);
         Assert.InRange(angles.Skip(turnBack).Min(), 0, 10);
+        for (int axis = 0; axis < 3; axis++)
+        {
+            float[] turning = poses.Select(pose => pose[axis][axis]).ToArray();
+            int top = System.Array.IndexOf(turning, turning.Max());
+            Assert.InRange(turning.Max(), 55, 60);
+            Assert.InRange(turning.Skip(top).Min(), 30, 35);
+            Assert.All(poses, pose => Assert.InRange(pose[axis][(axis + 1) % 3], 29.5f, 30.5f));
+        }
     }
 
     [Fact]
