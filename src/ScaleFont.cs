@@ -9,7 +9,7 @@ using UnityEngine.SceneManagement;
 public class ScaleFont : MonoBehaviour
 {
     [Range(1f, 100f)]
-    public float ratio;
+    public float ratio = 1f;
 
     private Text text;
 
@@ -28,7 +28,7 @@ public class ScaleFont : MonoBehaviour
     void OnGUI()
     {
         // Font size follows screen width. A width of 1080 with ratio 20 gives 54, and the cast
-        // drops any fraction. The Range attribute keeps the divisor at 1 or more.
+        // drops any fraction. The Range attribute and the default keep the divisor at 1 or more.
         float f = Screen.width / ratio;
         text.fontSize = (int)f;
     }
