@@ -137,8 +137,7 @@ public class SoundMusicAndVibToggle : MonoBehaviour
             // The duration is the slider value times two, e.g. 40 gives 80, passed on as a whole
             // number.
             float VibrationTimePresentage = US.svg.vibrationSliderValue * 2f;
-            string s = ((long)VibrationTimePresentage).ToString();
-            long l = long.Parse(s);
+            long l = (long)VibrationTimePresentage;
             Vibration.Vibrate(l);
         }
     }
