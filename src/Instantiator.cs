@@ -43,8 +43,7 @@ public class Instantiator : MonoBehaviour
         }
 
 
-        GameObject _chosenOne = _arrayOfGameObjects[_randomIndex];
-        return _chosenOne;
+        return _arrayOfGameObjects[_randomIndex];
     }
 
 

@@ -29,7 +29,6 @@ public class ScaleFont : MonoBehaviour
     {
         // Font size follows screen width. A width of 1080 with ratio 20 gives 54, and the cast
         // drops any fraction. The Range attribute and the default keep the divisor at 1 or more.
-        float f = Screen.width / ratio;
-        text.fontSize = (int)f;
+        text.fontSize = (int)(Screen.width / ratio);
     }
 }

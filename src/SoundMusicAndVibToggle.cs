@@ -136,9 +136,7 @@ public class SoundMusicAndVibToggle : MonoBehaviour
         {
             // The duration is the slider value times two, e.g. 40 gives 80, passed on as a whole
             // number.
-            float VibrationTimePresentage = US.svg.vibrationSliderValue * 2f;
-            long l = (long)VibrationTimePresentage;
-            Vibration.Vibrate(l);
+            Vibration.Vibrate((long)(US.svg.vibrationSliderValue * 2f));
         }
     }
 

@@ -29,13 +29,11 @@ public class UnityAds : MonoBehaviour
 
     public void InitializeAds()
     {
-        string gameId = null;
-        gameId = androidGameId;
         // Initialisation runs only where ads are supported and only once. Later calls do nothing
         // once initialised.
         if (Advertisement.isSupported && !Advertisement.isInitialized)
         {
-            Advertisement.Initialize(gameId);
+            Advertisement.Initialize(androidGameId);
         }
     }
 

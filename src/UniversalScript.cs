@@ -119,8 +119,7 @@ public class UniversalScript : MonoBehaviour
         foreach (GameObject gameObjectsOfArray in _arrayOfObjects)
         {
             gameObjectsOfArray.SetActive(false);
-            Vector3 _theVector = _resetHere;
-            gameObjectsOfArray.transform.localPosition = _theVector;
+            gameObjectsOfArray.transform.localPosition = _resetHere;
         }
     }
 
