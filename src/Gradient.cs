@@ -70,30 +70,30 @@ public class Gradient : BaseMeshEffect
 
             case Type.Horizontal:
                 {
-                    float bottomX = vertexList[0].position.x;
-                    float topX = vertexList[0].position.x;
+                    float leftX = vertexList[0].position.x;
+                    float rightX = vertexList[0].position.x;
                     float x = 0;
                     for (int i = count - 1; i >= 1; i--)
                     {
                         x = vertexList[i].position.x;
-                        if (x > topX)
+                        if (x > rightX)
                         {
-                            topX = x;
+                            rightX = x;
                         }
-                        else if (x < bottomX)
+                        else if (x < leftX)
                         {
-                            bottomX = x;
+                            leftX = x;
                         }
                     }
 
-                    float uiElementHeight = 1 / (topX - bottomX);
+                    float uiElementWidth = 1 / (rightX - leftX);
 
                     //Apply gradient to specified UI vertex
                     var vertex = new UIVertex();
                     for (int i = 0; i < helper.currentVertCount; i++)
                     {
                         helper.PopulateUIVertex(ref vertex, i);
-                        vertex.color = Color32.Lerp(EndColor, StartColor, ((vertex.position.x - bottomX) * uiElementHeight) - Offset);
+                        vertex.color = Color32.Lerp(EndColor, StartColor, ((vertex.position.x - leftX) * uiElementWidth) - Offset);
                         helper.SetUIVertex(vertex, i);
                     }
                     break;
