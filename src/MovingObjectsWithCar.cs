@@ -16,7 +16,7 @@ public class MovingObjectsWithCar : MonoBehaviour
         MoveWithCar_byUpdate();
     }
 
-    #region Methods\
+    #region Methods
     private void MoveWithCar_byUpdate()
     {
         if (US.gm.gamePlayingState == GameManager.GamePlayingState.gamePlaying)
