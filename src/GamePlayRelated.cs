@@ -433,11 +433,11 @@ public class GamePlayRelated : MonoBehaviour
     {
         foreach (CarController cc in carsControllers)
         {
-            cc.transform.localPosition = new Vector3(0f,0f,0f);
+            cc.transform.localPosition = Vector3.zero;
             cc.transform.localRotation = Quaternion.identity;
         }
         movingObjects.camera.transform.position = new Vector3(0, 0, -10);
-        movingObjects.background.transform.position = new Vector3(0, 0, 0);
+        movingObjects.background.transform.position = Vector3.zero;
     }
 
     private void SaveScoreCoinsEtc()
@@ -536,7 +536,7 @@ public class GamePlayRelated : MonoBehaviour
     {
         foreach (CarController cc in carsControllers)
         {
-            cc.transform.localPosition = new Vector3(0f, 0f, 0f);
+            cc.transform.localPosition = Vector3.zero;
         }
     }
     private void SetAllCarsStoredSpeedAtTempArray()
